@@ -1,0 +1,7 @@
+using Crestron.SimplSharp;
+using Zenvatix.SimplSharp.Zencontrol.TPI.Advanced;
+
+namespace Zenvatix.SimplSharp.Zencontrol
+{
+	public delegate void EmptyDelegate();
+}
