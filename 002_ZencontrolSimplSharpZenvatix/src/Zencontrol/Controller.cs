@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Crestron.SimplSharp;
-using Crestron.SimplSharp.Net;
 using Crestron.SimplSharp.CrestronSockets;
+using obvoBex;
 using Zenvatix.SimplSharp.Zencontrol.Orphanages;
 using Zenvatix.SimplSharp.Zencontrol.TPI;
 using Zenvatix.SimplSharp.Zencontrol.TPI.Advanced;
@@ -127,7 +127,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
         {
             var orphan1 = orphan as ACommandable;
             _allChildren.Add(orphan1.Address, orphan1);
-            orphan1.CommandResponder += OnChildCommand;
+            orphan1.CommandResponder += SendBasicQuery;
             OnChildCommand(orphan1.Address);
             DebugLog.LogDebug(DebugIsOn, "Zencontrol/Controller", "Adopt", "Child adopted");
         }
@@ -487,7 +487,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
                     if (_allChildren[childKey] == null) continue;
 
                     var c = _allChildren[childKey];
-                    c.CommandResponder -= OnChildCommand;
+                    c.CommandResponder -= SendBasicQuery;
                 }
             }
 

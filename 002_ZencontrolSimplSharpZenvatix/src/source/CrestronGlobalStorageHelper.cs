@@ -237,7 +237,7 @@ namespace Zenvatix.SimplSharp
         protected override void SetUlong (string key, ulong value)
         {
             CrestronDataStore.CDS_ERROR err = 
-                CrestronDataStoreStatic.SetGlobalLongValue(key, (long)value);
+                CrestronDataStoreStatic.SetGlobalULongValue(key, value);
             if (err != CrestronDataStore.CDS_ERROR.CDS_SUCCESS)
                 throw new Exception("Failed to set ulong value in global storage: " + err.ToString());
         }

@@ -81,42 +81,42 @@ namespace Zenvatix.SimplSharp.Zencontrol
 
 		public void SetOff()
 		{
-			SendBasicCmd(ZenCommand.GEAR_OFF, false);
+			SendBasicCmd(ZenCommand.DALI_OFF, false);
 		}
 
 		public void SetMax()
 		{
-			SendBasicCmd(ZenCommand.GEAR_MAX, false);
+			SendBasicCmd(ZenCommand.DALI_RECALL_MAX, false);
 		}
 
 		public void SetMin()
 		{
-			SendBasicCmd(ZenCommand.GEAR_MIN, false);
+			SendBasicCmd(ZenCommand.DALI_RECALL_MIN, false);
 		}
 
 		public void OnStepUp()
 		{
-			SendBasicCmd(ZenCommand.GEAR_ON_STEP_UP, false);
+			SendBasicCmd(ZenCommand.DALI_ON_STEP_UP, false);
 		}
 
 		public void StepDownOff()
 		{
-			SendBasicCmd(ZenCommand.GEAR_STEP_DOWN_OFF, false);
+			SendBasicCmd(ZenCommand.DALI_STEP_DOWN_OFF, false);
 		}
 
 		public void StepUp()
 		{
-			SendBasicCmd(ZenCommand.GEAR_UP, false);
+			SendBasicCmd(ZenCommand.DALI_UP, false);
 		}
 
 		public void StepDown()
 		{
-			SendBasicCmd(ZenCommand.GEAR_DOWN, false);
+			SendBasicCmd(ZenCommand.DALI_DOWN, false);
 		}
 
 		public void SetArcLevel(byte arcLevel)
 		{
-			SendBasicCmd(ZenCommand.GEAR_SET_ARC_LEVEL, false, 0x00, 0, arcLevel);
+			SendBasicCmd(ZenCommand.DALI_ARC_LEVEL, false, 0x00, 0, arcLevel);
 		}
 
 		void SendCommand(ADaliCommandPayload commandPayload)

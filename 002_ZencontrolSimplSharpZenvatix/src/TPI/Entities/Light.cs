@@ -1,3 +1,4 @@
+using obvoBex;
 using Zenvatix.SimplSharp.Zencontrol.Orphanages;
 
 namespace Zenvatix.SimplSharp.Zencontrol

@@ -12,19 +12,19 @@ namespace Zenvatix.SimplSharp.Zencontrol.TPI
 
 		private static Dictionary<ZenErrorCode, string> _errors = new Dictionary<ZenErrorCode, string>
 			{
-				{ ZenErrorCode.INVALID_CHECKSUM, "The checksum check failed." },
-				{ ZenErrorCode.SHORT_CIRCUIT, "A short on the DALI line was detected. This prevents DALI commands from being sent by the controller." },
-				{ ZenErrorCode.RECEIVE_ERROR, "A receive error occurred." },
-				{ ZenErrorCode.UNRECOGNISED_COMMAND, "The command in the request is unrecognised." },
-				{ ZenErrorCode.PAID_FEATURE, "The command requested relies on a paid feature that hasn’t been purchased or isn’t enabled." },
-				{ ZenErrorCode.INVALID_ARGUMENTS, "Invalid arguments supplied for the given command in the request." },
-				{ ZenErrorCode.CANT_PROCESS, "The command couldn’t be processed." },
-				{ ZenErrorCode.NO_RESPONSE_RESOURCES, "The queue or buffer that’s required to process the command in the request is full or broken." },
-				{ ZenErrorCode.MULTI_ANSWER_NOT_ENABLED, "The command in the request may stream multiple responses back, but this feature isn’t available for some reason." },
-				{ ZenErrorCode.DALI_ERROR, "The DALI related request couldn’t be processed due to an error." },
-				{ ZenErrorCode.RESOURCE_UNAVAILABLE, "There are an insufficient number of the required resource remaining to service the request." },
-				{ ZenErrorCode.UNEXPECTED_RESULT, "An unexpected result occurred." },
-				{ ZenErrorCode.DOES_NOT_EXIST, "Device doesn’t exist." }
+				{ ZenErrorCode.ERROR_CHECKSUM, "The checksum check failed." },
+				{ ZenErrorCode.ERROR_SHORT_CIRCUIT, "A short on the DALI line was detected. This prevents DALI commands from being sent by the controller." },
+				{ ZenErrorCode.ERROR_RECEIVE_ERROR, "A receive error occurred." },
+				{ ZenErrorCode.ERROR_UNKNOWN_CMD, "The command in the request is unrecognised." },
+				{ ZenErrorCode.ERROR_PAID_FEATURE, "The command requested relies on a paid feature that hasn’t been purchased or isn’t enabled." },
+				{ ZenErrorCode.ERROR_INVALID_ARGS, "Invalid arguments supplied for the given command in the request." },
+				{ ZenErrorCode.ERROR_CMD_REFUSED, "The command couldn’t be processed." },
+				{ ZenErrorCode.ERROR_QUEUE_FAILURE, "The queue or buffer that’s required to process the command in the request is full or broken." },
+				{ ZenErrorCode.ERROR_STREAMING_RESPONSE_UNAVAILABLE, "The command in the request may stream multiple responses back, but this feature isn’t available for some reason." },
+				{ ZenErrorCode.ERROR_OTHER_DALI_ERROR, "The DALI related request couldn’t be processed due to an error." },
+				{ ZenErrorCode.ERROR_MAX_LIMIT, "There are an insufficient number of the required resource remaining to service the request." },
+				{ ZenErrorCode.ERROR_UNEXPECTED_RESULT, "An unexpected result occurred." },
+				{ ZenErrorCode.ERROR_UNKNOWN_TARGET, "Device doesn’t exist." }
 			};
 
 		public TpiRequestServer(string ipAddress, ushort port, bool debugIsOn) :
