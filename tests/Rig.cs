@@ -177,16 +177,20 @@ namespace ZencontrolTests
             ((AnalogInput)Object.Signal(input)).SetValue(value);
         }
 
-        /// <summary>Waits for the output to change to the value.</summary>
+        /// <summary>Waits for the output's next change, which must be to the value.</summary>
         public void Expect(string output, string value)
         {
             string change;
             while (_outputs.TryTake(out change, 3000))
             {
-                if (change == output + "=" + value) return;
+                if (change.StartsWith(output + "="))
+                {
+                    Assert.Equal(output + "=" + value, change);
+                    return;
+                }
             }
 
-            Assert.Fail(string.Format("{0} did not change to {1}", output, value));
+            Assert.Fail(string.Format("{0} did not change", output));
         }
     }
 }
