@@ -25,6 +25,7 @@ namespace ZencontrolTests
     {
         private static int _next;
         private static readonly StringBuilder _log = new StringBuilder();
+        private static readonly TextWriter _out = TextWriter.Synchronized(new StringWriter(_log));
 
         public readonly ushort ParentId;
         public readonly ushort Port;
@@ -33,7 +34,7 @@ namespace ZencontrolTests
 
         static Rig()
         {
-            Console.SetOut(TextWriter.Synchronized(new StringWriter(_log)));
+            Console.SetOut(_out);
         }
 
         public Rig()
@@ -130,7 +131,7 @@ namespace ZencontrolTests
         /// <summary>Waits for the host's log to hold the text.</summary>
         public static bool Logged(string text, int milliseconds = 3000)
         {
-            return SpinWait.SpinUntil(() => { lock (_log) return _log.ToString().Contains(text); }, milliseconds);
+            return SpinWait.SpinUntil(() => { lock (_out) return _log.ToString().Contains(text); }, milliseconds);
         }
 
         public void Dispose()
