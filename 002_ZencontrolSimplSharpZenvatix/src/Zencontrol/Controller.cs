@@ -117,6 +117,11 @@ namespace Zenvatix.SimplSharp.Zencontrol
             set { _eventMsgsEnabled = value; }
         }
 
+        /// <summary>
+        /// Will raise an event after a child (light/group) is adopted
+        /// </summary>
+        public EmptyDelegate ObjectAdded { get; set; }
+
         #endregion
         #region "Public methods"
 
@@ -130,6 +135,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
             orphan1.CommandResponder += SendBasicQuery;
             OnChildCommand(orphan1.Address);
             DebugLog.LogDebug(DebugIsOn, "Zencontrol/Controller", "Adopt", "Child adopted");
+            SafeInvoker.Invoke(this.ObjectAdded);
         }
 
         /// <summary>
@@ -244,7 +250,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
             if (command is BasicCommandPayload)
             {
                 var basic = (BasicCommandPayload) command;
-                if (basic.NeedsResponse) _sentCommandsNeedingReply[sNum] = basic;
+                if (basic.NeedsResponse) lock (_sentCommandsNeedingReply) _sentCommandsNeedingReply[sNum] = basic;
                 req = new BasicRequest(sNum, (byte)basic.Command, Convert.ToByte(basic.Address), basic.DataHi, basic.DataMid, basic.DataLo);
             }
             else if (command is DaliRgbwafCommandPayload)
@@ -326,9 +332,13 @@ namespace Zenvatix.SimplSharp.Zencontrol
         private void OnResponse(byte seqNum, byte[] data)
         {
             if (!_zenLicence.IsValid()) return;
-            if (_sentCommandsNeedingReply.TryGetValue(seqNum, out var origCommand))
+            BasicCommandPayload origCommand;
+            lock (_sentCommandsNeedingReply)
             {
-                _sentCommandsNeedingReply.Remove(seqNum);
+                if (_sentCommandsNeedingReply.TryGetValue(seqNum, out origCommand)) _sentCommandsNeedingReply.Remove(seqNum);
+            }
+            if (origCommand != null)
+            {
                 //Response codes from TPI Manual
                 var cmd = origCommand.Command;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Crestron.SimplSharp;                          	// For Basic SIMPL# Classes
@@ -126,7 +127,7 @@ namespace Zenvatix.SimplSharp
 
             return String.IsNullOrEmpty(dateString) ?
                             default(DateTime) :
-                            DateTime.Parse(dateString);
+                            DateTime.Parse(dateString, null, DateTimeStyles.RoundtripKind);
         }
 
         #endregion
@@ -248,7 +249,7 @@ namespace Zenvatix.SimplSharp
 
         protected void SetDateTime(string key, DateTime value)
         {
-            this.SetString(key, value.ToString());
+            this.SetString(key, value.ToString("o"));
         }
         #endregion
 

@@ -24,6 +24,7 @@ namespace Zenvatix.SimplSharp.Zencontrol.TPI
             _regCriticalSection = new CCriticalSection();
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void DebugIsOn(string userId, bool debugIsOn)
         {
             if (_debugDictionary.ContainsKey(userId))

@@ -12,6 +12,7 @@ namespace Zenvatix.SimplSharp.Zencontrol.SPlus
 			this._controller = new Controller(parentId, macAddress.ToString(), ipAddress.ToString(), port, debugIsOn == 1);
 			this._controller.EventMsgsEnabled += HandleEventMsgsEnabled;
 			this._controller.ProfileNumsReceived += HandleProfileNumsReceived;
+			this._controller.ObjectAdded += HandleObjectAdded;
 		}
 
 		public void Debug(ushort isOn)
@@ -115,6 +116,7 @@ namespace Zenvatix.SimplSharp.Zencontrol.SPlus
 			{
 				this._controller.EventMsgsEnabled -= HandleEventMsgsEnabled;
 				this._controller.ProfileNumsReceived -= HandleProfileNumsReceived;
+				this._controller.ObjectAdded -= HandleObjectAdded;
 				this._controller.Dispose();
 				this._controller = null;
 			}
