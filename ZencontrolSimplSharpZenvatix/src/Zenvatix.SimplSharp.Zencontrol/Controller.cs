@@ -309,7 +309,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
         {
             switch (data[0])
             {
-                case 0x80:
+                case (byte)DaliColourType.RGBWAF:
                     //Response code, target addr, arc level
                     var dataLength = data.Length;
                     var bright = data[3];
@@ -318,7 +318,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
                     byte? kelvin = (dataLength > 6) ? data[6] : (byte?) null;
                     child.UpdateRgbwaf(data[1], data[2], bright, hue, sat, kelvin);
                     break;
-                case 0x20:
+                case (byte)DaliColourType.TC:
                     var cTemp = (ushort) ((data[1] << 8) + data[2]);
                     child.UpdateColourTemp(cTemp);
                     break;
@@ -425,7 +425,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
                     break;
                 case TpiEventType.GROUP_LEVEL_CHANGE_EVENT:
                     //Data[0] = the arc level
-                    var groupAddress = multicastEvent.Target + 64;
+                    var groupAddress = multicastEvent.Target + Group.GROUP_ADDR_OFFSET;
                     if (_allChildren.TryGetValue(groupAddress, out var groupChild))
                     {
                         DebugLog.LogDebug(DebugIsOn, "Zencontrol/Controller", "OnMulticastEvent",

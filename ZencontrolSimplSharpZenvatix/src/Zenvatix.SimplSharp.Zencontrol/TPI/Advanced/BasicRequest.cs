@@ -8,7 +8,7 @@ namespace Zenvatix.SimplSharp.Zencontrol.TPI.Advanced
         {
             List<byte> bytes = new List<byte>
             {
-                4,
+                CONTROL_BYTE,
                 sequenceCounter,
                 command,
                 address,

@@ -19,9 +19,9 @@ namespace Zenvatix.SimplSharp.Zencontrol.TPI.Advanced
             var bytes =
                 new List<byte>
                 {
-                    4,
+                    CONTROL_BYTE,
                     sequenceCounter,
-                    14, // Code
+                    (byte)ZenCommand.DALI_COLOUR,
                     address,
                     arcLevel,
                     (byte)colourType
