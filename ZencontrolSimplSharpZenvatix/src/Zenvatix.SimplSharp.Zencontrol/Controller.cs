@@ -145,7 +145,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
         private void OnChildCommand(byte address)
         {
             //Always check all parameters
-            var c = new BasicCommandPayload {Command = ZenCommand.DALI_QUERY_LEVEL, Address = (byte) address, NeedsResponse = true};
+            var c = new BasicCommandPayload {Command = ZenCommand.DALI_QUERY_LEVEL, Address = address, NeedsResponse = true};
             SendBasicQuery(c);
             if (address < Group.GROUP_ADDR_OFFSET) //Looks like we can't query groups unless we query all their lights
             {
@@ -153,7 +153,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
                 var q = new BasicCommandPayload
                 {
                     Command = ZenCommand.QUERY_DALI_COLOUR_FEATURES,
-                    Address = (byte) address,
+                    Address = address,
                     NeedsResponse = true
                 };
                 SendBasicQuery(q);
@@ -251,7 +251,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
             {
                 var basic = (BasicCommandPayload) command;
                 if (basic.NeedsResponse) lock (_sentCommandsNeedingReply) _sentCommandsNeedingReply[sNum] = basic;
-                req = new BasicRequest(sNum, (byte)basic.Command, Convert.ToByte(basic.Address), basic.DataHi, basic.DataMid, basic.DataLo);
+                req = new BasicRequest(sNum, (byte)basic.Command, basic.Address, basic.DataHi, basic.DataMid, basic.DataLo);
             }
             else if (command is DaliRgbwafCommandPayload)
             {
@@ -340,9 +340,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
             if (origCommand != null)
             {
                 //Response codes from TPI Manual
-                var cmd = origCommand.Command;
-
-                switch (cmd)
+                switch (origCommand.Command)
                 {
                     case ZenCommand.ENABLE_TPI_EVENT_EMIT:
                         DebugLog.LogDebug(DebugIsOn, "Zencontrol/Controller", "OnResponse",

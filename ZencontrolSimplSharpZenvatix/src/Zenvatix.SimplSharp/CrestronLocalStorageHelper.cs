@@ -41,7 +41,7 @@ namespace Zenvatix.SimplSharp
             else if (type == typeof(DateTime))
                 return (T)(object)this.GetDateTime(key);
             else if (type.IsSubclassOf(typeof(AStorableObject)))
-                return (T)(object)this.GetObject<T>(key);
+                return this.GetObject<T>(key);
 
             throw new Exception("Type not supported for local Crestron storage");
         }
