@@ -130,10 +130,10 @@ namespace Zenvatix.SimplSharp.Zencontrol
         /// </summary>
         public void Adopt(IChild orphan)
         {
-            var orphan1 = orphan as ACommandable;
-            _allChildren.Add(orphan1.Address, orphan1);
-            orphan1.CommandResponder += SendBasicQuery;
-            OnChildCommand(orphan1.Address);
+            var child = orphan as ACommandable;
+            _allChildren.Add(child.Address, child);
+            child.CommandResponder += SendBasicQuery;
+            QueryChildState(child.Address);
             DebugLog.LogDebug(DebugIsOn, "Zencontrol/Controller", "Adopt", "Child adopted");
             SafeInvoker.Invoke(this.ObjectAdded);
         }
@@ -142,7 +142,7 @@ namespace Zenvatix.SimplSharp.Zencontrol
         /// Initiates a request for data on a specified address
         /// </summary>
         /// <param name="address">Light, group or colour address</param>
-        private void OnChildCommand(byte address)
+        private void QueryChildState(byte address)
         {
             //Always check all parameters
             var c = new BasicCommandPayload {Command = ZenCommand.DALI_QUERY_LEVEL, Address = address, NeedsResponse = true};
@@ -264,13 +264,13 @@ namespace Zenvatix.SimplSharp.Zencontrol
                 req = new DaliColourRequest(sNum, ct.Address, ct.ArcLevel, ct.Kelvin);
             }
 
-            if (req != null) _addToRequestQueue(req);
+            if (req != null) EnqueueRequest(req);
         }
 
         /// <summary>
         /// Add a request to the queue. If the queue is already being processed, this doesn't matter.
         /// </summary>
-        private void _addToRequestQueue(ARequest request)
+        private void EnqueueRequest(ARequest request)
         {
             try
             {
@@ -310,13 +310,13 @@ namespace Zenvatix.SimplSharp.Zencontrol
             switch (data[0])
             {
                 case (byte)DaliColourType.RGBWAF:
-                    //Response code, target addr, arc level
+                    //Colour type, red, green, blue, then white, amber and free colour where sent
                     var dataLength = data.Length;
-                    var bright = data[3];
-                    byte? hue = (dataLength > 4) ? data[4] : (byte?) null;
-                    byte? sat = (dataLength > 5) ? data[5] : (byte?) null;
-                    byte? kelvin = (dataLength > 6) ? data[6] : (byte?) null;
-                    child.UpdateRgbwaf(data[1], data[2], bright, hue, sat, kelvin);
+                    var blue = data[3];
+                    byte? white = (dataLength > 4) ? data[4] : (byte?) null;
+                    byte? amber = (dataLength > 5) ? data[5] : (byte?) null;
+                    byte? freeColour = (dataLength > 6) ? data[6] : (byte?) null;
+                    child.UpdateRgbwaf(data[1], data[2], blue, white, amber, freeColour);
                     break;
                 case (byte)DaliColourType.TC:
                     var cTemp = (ushort) ((data[1] << 8) + data[2]);

@@ -20,7 +20,7 @@ namespace Zenvatix.SimplSharp.Zencontrol.SPlus
 			_commandable = target;
 
 			_commandable.ArcLevelUpdated += HandleArcLevelUpdated;
-			_commandable.RgbwafUpdated += HandleRgbafUpdated;
+			_commandable.RgbwafUpdated += HandleRgbwafUpdated;
 			_commandable.ColourTempUpdated += HandleColourTempUpdated;
 		}
 
@@ -95,7 +95,7 @@ namespace Zenvatix.SimplSharp.Zencontrol.SPlus
 			}
 		}
 
-		private void HandleRgbafUpdated(byte red, byte green, byte blue, byte? white, byte? amber, byte? freeColour)
+		private void HandleRgbwafUpdated(byte red, byte green, byte blue, byte? white, byte? amber, byte? freeColour)
 		{
 			SafeInvoker.Invoke(RgbUpdated, 
 				ScaleByteToUshort(red), ScaleByteToUshort(green), ScaleByteToUshort(blue));
@@ -219,7 +219,7 @@ namespace Zenvatix.SimplSharp.Zencontrol.SPlus
 			if (this._commandable != null)
 			{
 				this._commandable.ArcLevelUpdated -= HandleArcLevelUpdated;
-				this._commandable.RgbwafUpdated -= HandleRgbafUpdated;
+				this._commandable.RgbwafUpdated -= HandleRgbwafUpdated;
 				this._commandable.ColourTempUpdated -= HandleColourTempUpdated;
 			}
 		}

@@ -73,14 +73,14 @@ namespace Zenvatix.SimplSharp.Zencontrol.SPlus
 
 		#region Profile Num
 
-		private SSharpStringDelegate _profileNumChanged;
+		private SSharpStringDelegate _profileNumsReceived;
 
 		public SSharpStringDelegate ProfileNumsReceived
 		{
-			get { return this._profileNumChanged; }
+			get { return this._profileNumsReceived; }
 			set
 			{
-				this._profileNumChanged = value;
+				this._profileNumsReceived = value;
 			}
 		}
 
